@@ -28,11 +28,11 @@ namespace Telerik.WebControls
 	PersistChildren(false),
 	ParseChildren(true),
 	DefaultEvent("OnClick"),
-	ToolboxBitmap(typeof(RadToolbar), "Telerik.WebControls.RadToolbar.bmp"),
+	System.Drawing.ToolboxBitmap(typeof(RadToolbar), "Telerik.WebControls.RadToolbar.bmp"),
 	Description("Telerik RadToolBar")
 	]
 	[Themeable(true)]
-	public class RadToolbar : RadSkinnableControl, System.Web.UI.IPostBackEventHandler, INamingContainer, IPostBackDataHandler
+	public class RadToolbar : RadSkinnableControl, System.Web.UI.IPostBackEventHandler, INamingContainer, IPostBackDataHandler, System.Web.UI.WebControls.WebParts.IWebPart
 	{
 		private RadToolbarItemCollection _toolbarItems;
 		private object _dataSource;
@@ -1222,6 +1222,8 @@ namespace Telerik.WebControls
 					item.Visible = (bool)((RadToolbarButton)item).controlProperties["Visible"];
 				}
 			}
+			// At design time nothing has built the table before rendering.
+			EnsureChildControls();
 			// render the toolbar
 			base.Render(writer);
 			// register scripts
@@ -1854,9 +1856,10 @@ namespace Telerik.WebControls
 			{
 				if (this.Items[i] == newItem) 
 				{
-					// With ends displayed, the first cell is the top/left end, so the item's cell
-					// index is shifted by one. For example, Items[2] goes to cell 3.
-					if (DisplayEnds == true)
+					// With ends displayed, the first cell is the top/left end, and the vertical
+					// table always has its first row, so the item's index is shifted by one. For
+					// example, Items[2] goes to cell 3.
+					if (DisplayEnds == true || Orientation == RadToolbarOrientation.Vertical)
 						_cmdIndex = i + 1;
 					else
 						_cmdIndex = i;

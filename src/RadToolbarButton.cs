@@ -773,7 +773,7 @@ namespace Telerik.WebControls
 		internal override void AddToControls(HtmlTableCell cell, RadToolbar instance)
 		{
 			this._parent = instance;
-			if (instance.Orientation == Orientation.Horizontal)
+			if (instance.Orientation == RadToolbarOrientation.Horizontal)
 			{
 				cell.Attributes.Add("class", _parent.RuntimeSkin + "_radtoolbar_horizontal");
 			}

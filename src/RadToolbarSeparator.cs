@@ -35,7 +35,7 @@ namespace Telerik.WebControls
             // Depends on ParentToolbar, which only AddToControls sets; creating children earlier
             // throws NullReferenceException.
             Attributes.Add("id", ClientID);
-            if (_parent.Orientation == Orientation.Horizontal)
+            if (_parent.Orientation == RadToolbarOrientation.Horizontal)
             {
                 // Horizontal toolbars use the "_h" class and vertical ones "_v", prefixed by the
                 // skin name.
@@ -84,7 +84,7 @@ namespace Telerik.WebControls
 		internal override void AddToControls(HtmlTableCell cell, RadToolbar instance)
 		{
 			this.ParentToolbar = instance;
-			if (instance.Orientation == Orientation.Horizontal)
+			if (instance.Orientation == RadToolbarOrientation.Horizontal)
 			{
 				cell.Attributes.Add("class", _parent.RuntimeSkin + "_radtoolbar_horizontal");
 			}
