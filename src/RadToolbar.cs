@@ -1222,8 +1222,6 @@ namespace Telerik.WebControls
 					item.Visible = (bool)((RadToolbarButton)item).controlProperties["Visible"];
 				}
 			}
-			// At design time nothing has built the table before rendering.
-			EnsureChildControls();
 			// render the toolbar
 			base.Render(writer);
 			// register scripts

@@ -17,8 +17,14 @@ namespace Telerik.WebControls.Design
 		{
 			try
 			{
+				RadToolbar toolbar = (RadToolbar) Component;
+				// At design time no PreRender builds the toolbar's table and its items' content:
+				// FindControl makes each of them create its child controls first.
+				toolbar.FindControl(string.Empty);
+				foreach (Control item in toolbar.Items)
+					item.FindControl(string.Empty);
 				StringWriter html = new StringWriter();
-				((Control) Component).RenderControl(new HtmlTextWriter(html));
+				toolbar.RenderControl(new HtmlTextWriter(html));
 				return html.ToString();
 			}
 			catch (Exception e)
