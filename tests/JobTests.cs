@@ -46,6 +46,10 @@ namespace RadToolbar.Tests
 				Assert.Contains(part, vertical);
 			Assert.DoesNotContain("default_radtoolbar_top", site.Get("Bar.aspx?o=v&ends=0"));
 
+			string skin = site.Get("Bar.aspx?skin=Office");
+			Assert.Contains("RadToolbar: the stylesheet ~/RadControls/Toolbar/Skins/Office/Office.css of skin Office does not exist.", skin);
+			Assert.Contains("href=\"RadControls/Toolbar/Skins/Office/Office.css\"", skin);
+			Assert.Contains("class=\"Office_radbutton_normal\"", skin);
 			Assert.Contains("Property CommandName must have a value.", site.Get("Bar.aspx?add="));
 			Assert.Contains("No two toggle buttons of the same button group may be toggled at the same time.", site.Get("Bar.aspx?tog=2"));
 		}
@@ -74,6 +78,17 @@ namespace RadToolbar.Tests
 			Assert.Equal("default_radtbutton_normal", bold.GetAttribute("class"));
 			Assert.Equal("Horizontal#New,1,0,0#Open,1,0,0#Save,1,0,0#Bold,1,0,0#Italic,1,0,0#Under,0,0,0#Gone,1,1,0",
 				browser.FindElement(By.Id("Bar_Hidden")).GetAttribute("value"));
+		}
+
+		[Fact]
+		public void Access_keys_take_the_ShortcutKey_modifier()
+		{
+			IWebDriver browser = site.Browser;
+			browser.Navigate().GoToUrl(Site.Url + "Bar.aspx?apb=0&key=c");
+			new Actions(browser).KeyDown(Keys.Alt).SendKeys("b").KeyUp(Keys.Alt).Perform();
+			Assert.Equal("default_radtbutton_normal", Button("Bold").GetAttribute("class"));
+			new Actions(browser).KeyDown(Keys.Control).SendKeys("b").KeyUp(Keys.Control).Perform();
+			Assert.Equal("default_radtbutton_pressed", Button("Bold").GetAttribute("class"));
 		}
 
 		[Fact]
@@ -110,6 +125,7 @@ namespace RadToolbar.Tests
 			const string items = "Button:Cut,Cut it,Cut.gif,True Separator: ToggleButton:Wrap,Wrap,Wrap.gif,True,True,W ";
 			Assert.Contains("TemplateButton: " + items + "fixed:Button fixed:Separator fixed:ToggleButton", Out(site.Get("Code.aspx?job=file")));
 			Assert.Contains("TemplateButton: " + items, Out(site.Get("Code.aspx?job=file&path=http")));
+			Assert.Contains("DTD", site.Get("Code.aspx?job=file&path=dtd.xml"));
 		}
 
 		[Fact]

@@ -7,6 +7,7 @@
 		if (Request["ends"] == "0") Bar.DisplayEnds = false;
 		if (Request["img"] != null) Bar.ImagesDir = Request["img"];
 		if (Request["apb"] == "0") Bar.AutoPostBack = false;
+		if (Request["skin"] != null) Bar.Skin = Request["skin"];
 		if (Request["key"] == "c") Bar.ShortcutKey = ShortcutKeyButton.Control;
 		if (Request["tog"] == "2") ((RadToolbarToggleButton) Bar.Items[4]).Toggled = ((RadToolbarToggleButton) Bar.Items[5]).Toggled = true;
 		if (!IsPostBack && Request["add"] != null) Bar.Items.Add(new RadToolbarButton { CommandName = Request["add"] });

@@ -12,7 +12,7 @@
 		switch (Request["job"])
 		{
 			case "file":
-				Bar.LoadContentFile(Request["path"] == "http" ? new Uri(Request.Url, "items.xml").ToString() : "~/items.xml");
+				Bar.LoadContentFile(Request["path"] == "http" ? new Uri(Request.Url, "items.xml").ToString() : "~/" + (Request["path"] ?? "items.xml"));
 				break;
 			case "xml":
 				Bar.LoadXmlString("<radToolbar><Separator /><Button CommandName=\"X\" Enabled=\"False\" /><ToggleButton CommandName=\"T\" Toggled=\"True\" /><TemplateButton /></radToolbar>");
