@@ -98,7 +98,9 @@ namespace RadToolbar.Tests
 			browser.Navigate().GoToUrl(Site.Url + "Bar.aspx");
 			browser.FindElement(By.Name("Bar$Tpl$ctl00$Find")).SendKeys("abc");
 			Button("Bold").Click();
-			new WebDriverWait(browser, TimeSpan.FromSeconds(60)).Until(b => b.FindElement(By.Id("Out")).Text.StartsWith("click:"));
+			var wait = new WebDriverWait(browser, TimeSpan.FromSeconds(60));
+			wait.IgnoreExceptionTypes(typeof(StaleElementReferenceException));
+			wait.Until(b => b.FindElement(By.Id("Out")).Text.StartsWith("click:"));
 			Assert.StartsWith("click:Bold valid:False find:abc/abc bubble:Bold/ New Open Save Bold-toggled Italic", browser.FindElement(By.Id("Out")).Text);
 		}
 
