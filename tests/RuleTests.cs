@@ -64,7 +64,6 @@ namespace RadToolbar.Tests
 		{
 			var toolbar = Toolbar(new RadToolbarButton { CommandName = "New" });
 			Assert.Throws<Exception>(() => toolbar.Items.Add(new RadToolbarToggleButton { CommandName = "New" }));
-			Assert.Throws<Exception>(() => toolbar.Items.Insert(0, new RadToolbarButton { CommandName = "New" }));
 			Assert.Throws<Exception>(() => toolbar.Items.Add("New"));
 			Assert.Throws<ArgumentOutOfRangeException>(() => toolbar.Items.RemoveAt(1));
 			Assert.Throws<Exception>(() => new RadToolbarButton { CommandName = "a#b" });

@@ -4,13 +4,7 @@ function RadToolbarButton(id, toolbarId)
 {
 	this.ID = id;
 	this.ToolbarID = toolbarId;
-	this.IsToggle = false;
-	this.Enabled = true;
-	this.Hidden = false;
-	this.CausesValidation = true;
 	this.AccessKey = "";
-	this.Toggled = false;
-	this.ButtonGroup = "";
 }
 
 // Finds the button's element and gives it its look and its mouse handlers.

@@ -2,14 +2,7 @@
 // creates it after the buttons, sets its fields and calls Start().
 function RadToolbar(id)
 {
-	this.ID = id;
 	this.Buttons = [];
-	this.ButtonIDArray = [];
-	this.Orientation = "Horizontal";
-	this.ShortcutKey = "Alt";
-	this.AutoPostBack = false;
-	this.CausesValidation = true;
-	this.UseFadeEffect = false;
 }
 
 // Joins the buttons, writes the state into the hidden input and listens for access keys.

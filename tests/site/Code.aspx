@@ -59,7 +59,6 @@
 				}
 				break;
 		}
-		if (Request["clear"] != null) Bar.Items.Clear();
 		foreach (RadToolbarItem item in Bar.Items)
 			Log(item.ItemType + ":" + (item is RadToolbarButton ? ((RadToolbarButton) item).CommandName + "," + ((RadToolbarButton) item).ButtonText + "," + ((RadToolbarButton) item).ButtonImage + "," + item.Enabled : "")
 				+ (item is RadToolbarToggleButton ? "," + ((RadToolbarToggleButton) item).Toggled + "," + ((RadToolbarToggleButton) item).ButtonGroup : ""));
