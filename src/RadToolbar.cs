@@ -642,7 +642,7 @@ namespace Telerik.WebControls
 		{
 			get
 			{
-				string skinImagesPath = SkinsDir + RuntimeSkin + "/img/";
+				string skinImagesPath = EndWithSlash(SkinsDir) + RuntimeSkin + "/img/";
 				// Every "~/" is replaced by ApplicationPath. With the default SkinsDir and skin
 				// "Default" this gives ApplicationPath + "RadControls/Toolbar/Skins/Default/img/".
 				return skinImagesPath.Replace("~/", ApplicationPath);
@@ -1849,6 +1849,9 @@ namespace Telerik.WebControls
 		private int SyncPosition(RadToolbarItem newItem)
 		{
 			int _cmdIndex = 0;
+			// Counts the items before newItem that have a cell: the horizontal row gives an
+			// invisible item none, the vertical table gives every item a row.
+			int cells = 0;
 
 			for (int i=0; i < this.Items.Count; i++)
 			{
@@ -1856,12 +1859,14 @@ namespace Telerik.WebControls
 				{
 					// With ends displayed, the first cell is the top/left end, and the vertical
 					// table always has its first row, so the item's index is shifted by one. For
-					// example, Items[2] goes to cell 3.
+					// example, an item after two items with cells goes to cell 3.
 					if (DisplayEnds == true || Orientation == RadToolbarOrientation.Vertical)
-						_cmdIndex = i + 1;
+						_cmdIndex = cells + 1;
 					else
-						_cmdIndex = i;
+						_cmdIndex = cells;
 				}
+				if (Orientation == RadToolbarOrientation.Vertical || this.Items[i].Parent != null)
+					cells++;
 			}
 
 			// Returns 0 when the item is not in Items. If the same item appears twice, the last

@@ -44,6 +44,7 @@ namespace RadToolbar.Tests
 			string vertical = site.Get("Bar.aspx?o=v&img=");
 			foreach (string part in new[] { "default_radtoolbar_top", "default_radtoolbar_bot", "default_radtoolbar_vertical", "default_radseparator_v", "src=\"/RadControls/Toolbar/Skins/default/img/New.gif\"" })
 				Assert.Contains(part, vertical);
+			Assert.Contains("src=\"/RadControls/Toolbar/Skins/default/img/New.gif\"", site.Get("Bar.aspx?img=&dir=~/RadControls/Toolbar/Skins"));
 			Assert.DoesNotContain("default_radtoolbar_top", site.Get("Bar.aspx?o=v&ends=0"));
 
 			string skin = site.Get("Bar.aspx?skin=Office");
@@ -153,9 +154,14 @@ namespace RadToolbar.Tests
 			Assert.StartsWith("added:Button added:Button added:Separator added:ToggleButton No two buttons may have the same CommandName property Invalid ToolbarItem type. "
 				+ "5 31115 3 TrueTrueTrueTrue 3 False TemplateButton: Button:A,A,A.gif,True ToggleButton:C,C,C.gif,True,False, fixed", Out(site.Get("Code.aspx?job=items")));
 
-			// On a postback, a button added after the vertical table without ends is built comes after the others.
-			string html = site.Post("Code.aspx?job=late", site.Get("Code.aspx?job=late"));
-			Assert.Equal(new[] { "A", "B", "Late" }, Regex.Matches(html.Remove(html.IndexOf("id=\"Fixed\"")), "CommandName = '(\\w+)'").Cast<Match>().Select(m => m.Groups[1].Value).ToArray());
+			// On a postback, a button added after the table is built comes after the others, an invisible one among them, and before
+			// the end: vertical without ends, horizontal with them.
+			foreach (string o in new[] { "v", "h" })
+			{
+				string html = site.Post("Code.aspx?job=late&o=" + o, site.Get("Code.aspx?job=late&o=" + o));
+				Assert.Equal(o == "v" ? "A B Late " : "A B Late _botright ", string.Concat(Regex.Matches(html.Remove(html.IndexOf("id=\"Fixed\"")), "CommandName = '(\\w+)'|Bar(_botright)")
+					.Cast<Match>().Select(m => m.Groups[1].Value + m.Groups[2].Value + " ")));
+			}
 		}
 
 		[Fact]

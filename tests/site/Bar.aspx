@@ -6,6 +6,7 @@
 		if (Request["o"] == "v") Bar.Orientation = RadToolbarOrientation.Vertical;
 		if (Request["ends"] == "0") Bar.DisplayEnds = false;
 		if (Request["img"] != null) Bar.ImagesDir = Request["img"];
+		if (Request["dir"] != null) Bar.SkinsDir = Request["dir"];
 		if (Request["apb"] == "0") Bar.AutoPostBack = false;
 		if (Request["skin"] != null) Bar.Skin = Request["skin"];
 		if (Request["key"] == "c") Bar.ShortcutKey = ShortcutKeyButton.Control;

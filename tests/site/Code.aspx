@@ -46,11 +46,11 @@
 				Log(items.Count + " " + items.Contains(b1));
 				break;
 			case "late":
-				Bar.Orientation = RadToolbarOrientation.Vertical;
-				Bar.DisplayEnds = false;
+				if (Request["o"] != "h") Bar.Orientation = RadToolbarOrientation.Vertical;
+				Bar.DisplayEnds = Request["o"] == "h";
 				if (!IsPostBack)
 				{
-					Bar.Items.Add(a1); Bar.Items.Add(b1);
+					Bar.Items.Add(a1); Bar.Items.Add(new RadToolbarButton { CommandName = "Invisible", Visible = false }); Bar.Items.Add(b1);
 				}
 				else
 				{
