@@ -1850,7 +1850,7 @@ namespace Telerik.WebControls
 		{
 			int _cmdIndex = 0;
 			// Counts the items before newItem that have a cell: the horizontal row gives an
-			// invisible item none, the vertical table gives every item a row.
+			// invisible item none.
 			int cells = 0;
 
 			for (int i=0; i < this.Items.Count; i++)
@@ -1865,7 +1865,7 @@ namespace Telerik.WebControls
 					else
 						_cmdIndex = cells;
 				}
-				if (Orientation == RadToolbarOrientation.Vertical || this.Items[i].Parent != null)
+				if (this.Items[i].Parent != null)
 					cells++;
 			}
 

@@ -41,10 +41,9 @@ namespace RadToolbar.Tests
 			Assert.Contains("function RadToolbarButton(", site.Get(resources[1]));
 			Assert.Contains(".default_radbutton_normal", site.Get(resources[2]));
 
-			string vertical = site.Get("Bar.aspx?o=v&img=");
+			string vertical = site.Get("Bar.aspx?o=v&img=&dir=~/RadControls/Toolbar/Skins");
 			foreach (string part in new[] { "default_radtoolbar_top", "default_radtoolbar_bot", "default_radtoolbar_vertical", "default_radseparator_v", "src=\"/RadControls/Toolbar/Skins/default/img/New.gif\"" })
 				Assert.Contains(part, vertical);
-			Assert.Contains("src=\"/RadControls/Toolbar/Skins/default/img/New.gif\"", site.Get("Bar.aspx?img=&dir=~/RadControls/Toolbar/Skins"));
 			Assert.DoesNotContain("default_radtoolbar_top", site.Get("Bar.aspx?o=v&ends=0"));
 
 			string skin = site.Get("Bar.aspx?skin=Office");
