@@ -130,7 +130,7 @@ namespace Telerik.WebControls
 					foreach (RadToolbarButton button in _toolbarItems.Buttons)
 					{
 						if (button.Visible == true)
-							sb.AppendFormat("'{0}',", button.CommandName);
+							sb.AppendFormat("'{0}',", HttpUtility.JavaScriptStringEncode(button.CommandName));
 					}
 					break;
 

@@ -632,10 +632,10 @@ namespace Telerik.WebControls
 		internal void InitScriptInitiliazer(StringBuilder sb)
 		{
 			// Creates a global JavaScript object named after ClientID, so ClientID must be a valid
-			// script identifier; values are placed in single quotes without escaping.
+			// script identifier; values are placed in single quotes, CommandName escaped.
 			sb.AppendFormat("window.{0} = new RadToolbarButton('{0}','{1}');", ClientID, ParentToolbar.ClientID);
 			sb.AppendFormat("{0}.IsToggle = {1};", ClientID, IsToggle().ToString().ToLower());
-			sb.AppendFormat("{0}.CommandName = '{1}';", ClientID, CommandName);
+			sb.AppendFormat("{0}.CommandName = '{1}';", ClientID, System.Web.HttpUtility.JavaScriptStringEncode(CommandName));
 			sb.AppendFormat("{0}.Enabled = {1};", ClientID, Enabled.ToString().ToLower());
 			sb.AppendFormat("{0}.Hidden = {1};", ClientID, Hidden.ToString().ToLower());
 			sb.AppendFormat("{0}.DisplayType = '{1}';", ClientID, DisplayType);
@@ -750,6 +750,8 @@ namespace Telerik.WebControls
 					Attributes[attribute.Name] = attribute.Value;
 				}
 			}
+			// The Visible getter reads the control's own flag, so it takes the loaded value too.
+			base.Visible = (bool)controlProperties["Visible"];
 		}
 
 		#endregion

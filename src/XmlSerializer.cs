@@ -45,8 +45,9 @@ namespace Telerik.WebControls
 						break;
 				}
 
-				//item is added at end 
-				collection.Add(toolItem);				 
+				//item is added at end; other element names are no items
+				if (toolItem != null)
+					collection.Add(toolItem);				 
 
 		
 			}

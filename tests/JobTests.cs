@@ -102,6 +102,12 @@ namespace RadToolbar.Tests
 			wait.IgnoreExceptionTypes(typeof(StaleElementReferenceException));
 			wait.Until(b => b.FindElement(By.Id("Out")).Text.StartsWith("click:"));
 			Assert.StartsWith("click:Bold valid:False find:abc/abc bubble:Bold/ New Open Save Bold-toggled Italic", browser.FindElement(By.Id("Out")).Text);
+
+			// Quotes in a command name stay inside the script strings that carry it.
+			browser.Navigate().GoToUrl(Site.Url + "Bar.aspx?add=It's \"x\"");
+			Button("It's \"x\"").Click();
+			wait.Until(b => b.FindElement(By.Id("Out")).Text.StartsWith("click:"));
+			Assert.StartsWith("click:It's \"x\" ", browser.FindElement(By.Id("Out")).Text);
 		}
 
 		[Fact]
@@ -160,6 +166,7 @@ namespace RadToolbar.Tests
 				string html = site.Post("Code.aspx?job=late&o=" + o, site.Get("Code.aspx?job=late&o=" + o));
 				Assert.Equal(o == "v" ? "A B Late " : "A B Late _botright ", string.Concat(Regex.Matches(html.Remove(html.IndexOf("id=\"Fixed\"")), "CommandName = '(\\w+)'|Bar(_botright)")
 					.Cast<Match>().Select(m => m.Groups[1].Value + m.Groups[2].Value + " ")));
+				Assert.StartsWith("visible:False ", Out(html));
 			}
 		}
 

@@ -28,7 +28,8 @@ RadToolbar.prototype.ButtonClick = function (button)
 	this.SaveState();
 	if (!this.AutoPostBack)
 		return;
-	var argument = "onclick#" + button.CommandName;
+	// Quotes and backslashes are escaped for the script string that the argument is placed in.
+	var argument = ("onclick#" + button.CommandName).replace(/[\\'"]/g, "\\$&");
 	if (this.CausesValidation && button.CausesValidation)
 		eval(this.PostBackEventOptions.replace("@@argument@@", argument));
 	else

@@ -15,7 +15,7 @@
 				Bar.LoadContentFile(Request["path"] == "http" ? new Uri(Request.Url, "items.xml").ToString() : "~/" + (Request["path"] ?? "items.xml"));
 				break;
 			case "xml":
-				Bar.LoadXmlString("<radToolbar><Separator /><Button CommandName=\"X\" Enabled=\"False\" /><ToggleButton CommandName=\"T\" Toggled=\"True\" /><TemplateButton /></radToolbar>");
+				Bar.LoadXmlString("<radToolbar><Separator /><Button CommandName=\"X\" Enabled=\"False\"><Note /></Button><ToggleButton CommandName=\"T\" Toggled=\"True\" /><TemplateButton /></radToolbar>");
 				break;
 			case "table":
 			case "set":
@@ -54,6 +54,7 @@
 				}
 				else
 				{
+					Log("visible:" + Bar.Items[2].Visible);
 					Bar.FindControl("Tpl");
 					Bar.Items.Add(new RadToolbarButton { CommandName = "Late" });
 				}

@@ -28,7 +28,7 @@ namespace Telerik.RadToolbarUtils
 			schemaCollection.Add("", xsdDoc);
 
 			// validate
-			System.Xml.XmlTextReader tr = new System.Xml.XmlTextReader(new System.IO.MemoryStream(System.Text.Encoding.ASCII.GetBytes(xmlDoc.OuterXml)));
+			System.Xml.XmlTextReader tr = new System.Xml.XmlTextReader(new System.IO.StringReader(xmlDoc.OuterXml));
 			// With no resolver, external DTDs, entities and schema locations are not fetched while
 			// reading.
 			tr.XmlResolver = null;
