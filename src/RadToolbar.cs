@@ -17,7 +17,7 @@ using Telerik.RadToolbarUtils;
 
 namespace Telerik.WebControls
 {
-	#region RadToolbarItemCollection
+	#region RadToolbar
 	/// <summary>
 	/// Telerik RadToolBar WebControl
 	/// </summary>
@@ -88,7 +88,7 @@ namespace Telerik.WebControls
 			if (Page != null)
 				if (Page.IsPostBack)
 					if (this.ChildControlsCreated == true)
-						SyncrhonizeControls(item);
+						SynchronizeControls(item);
 
 			RadToolbarItemAddedEventArgs e = new RadToolbarItemAddedEventArgs(item);
 
@@ -220,25 +220,25 @@ namespace Telerik.WebControls
 		/// <returns></returns>
 		internal virtual string GetPostBackOptionsClientObject()
 		{
-			PostBackOptions options1 = new PostBackOptions(this);
-			options1.ClientSubmit = true;
+			PostBackOptions options = new PostBackOptions(this);
+			options.ClientSubmit = true;
 			if (Page != null)
 			{
 				// Client validation is requested only if the group actually has validators.
 				if (this.CausesValidation == true && Page.GetValidators(this.ValidationGroup).Count > 0)
 				{
-					options1.PerformValidation = true;
-					options1.ValidationGroup = this.ValidationGroup;
+					options.PerformValidation = true;
+					options.ValidationGroup = this.ValidationGroup;
 				}
 				if (!string.IsNullOrEmpty(this.PostBackUrl))
 				{
-					options1.ActionUrl = HttpUtility.UrlPathEncode(this.ResolveClientUrl(this.PostBackUrl));
+					options.ActionUrl = HttpUtility.UrlPathEncode(this.ResolveClientUrl(this.PostBackUrl));
 				}
 			}
 			// The literal placeholder is passed as the event argument. The generated reference
 			// therefore contains it verbatim.
-			options1.Argument = "@@argument@@";
-			return Page.ClientScript.GetPostBackEventReference(options1);
+			options.Argument = "@@argument@@";
+			return Page.ClientScript.GetPostBackEventReference(options);
 		}
 		#endregion
 
@@ -1296,46 +1296,46 @@ namespace Telerik.WebControls
 		{
 			// Escapes a value for use inside a single- or double-quoted JavaScript string, for
 			// example a"b becomes a\"b. A null value throws.
-			StringBuilder builder1 = new StringBuilder(value.Length);
+			StringBuilder builder = new StringBuilder(value.Length);
 			for (int i = 0; i < value.Length; i++)
 			{
-				char ch1 = value[i];
-				switch (ch1)
+				char ch = value[i];
+				switch (ch)
 				{
 					case '\t':
 						{
-							builder1.Append(@"\t");
+							builder.Append(@"\t");
 							continue;
 						}
 					case '\n':
 						{
-							builder1.Append(@"\n");
+							builder.Append(@"\n");
 							continue;
 						}
 					case '\r':
 						{
-							builder1.Append(@"\r");
+							builder.Append(@"\r");
 							continue;
 						}
 					case '"':
 						{
-							builder1.Append("\\\"");
+							builder.Append("\\\"");
 							continue;
 						}
 					case '\'':
 						{
-							builder1.Append(@"\'");
+							builder.Append(@"\'");
 							continue;
 						}
 					case '\\':
 						{
-							builder1.Append(@"\\");
+							builder.Append(@"\\");
 							continue;
 						}
 				}
-				builder1.Append(value[i]);
+				builder.Append(value[i]);
 			}
-			return builder1.ToString();
+			return builder.ToString();
 		}
 
 
@@ -1512,9 +1512,9 @@ namespace Telerik.WebControls
 			{
 				// Horizontal layout uses one row. The end cells share it with the items, and
 				// invisible items get no cell.
-				HtmlTableRow row1 = new HtmlTableRow();
-				Controls.Add(row1);
-				AddTopLeft(row1, RadToolbarOrientation.Horizontal);
+				HtmlTableRow row = new HtmlTableRow();
+				Controls.Add(row);
+				AddTopLeft(row, RadToolbarOrientation.Horizontal);
 
 				foreach (RadToolbarItem item in _toolbarItems)
 				{
@@ -1522,27 +1522,27 @@ namespace Telerik.WebControls
 						item.Visible = (bool)((RadToolbarButton)item).controlProperties["Visible"];
 					
 					if (item.Visible == true)
-						InsertHorizontalItem(row1, item);
+						InsertHorizontalItem(row, item);
 				}
 
-				AddBotRight(row1, RadToolbarOrientation.Horizontal);
+				AddBotRight(row, RadToolbarOrientation.Horizontal);
 			}
 			else
 			{
 				// Vertical layout gives each item its own row. The top end sits in the first row
 				// and the bottom end in a separate last row.
-				HtmlTableRow row1 = new HtmlTableRow();
-				Controls.Add(row1);
+				HtmlTableRow topRow = new HtmlTableRow();
+				Controls.Add(topRow);
 
-				AddTopLeft(row1, RadToolbarOrientation.Vertical);
+				AddTopLeft(topRow, RadToolbarOrientation.Vertical);
 
 				foreach (RadToolbarItem item in _toolbarItems)
 					InsertVerticalItem(item);
 
-				HtmlTableRow row2 = new HtmlTableRow();
-				Controls.Add(row2);
+				HtmlTableRow bottomRow = new HtmlTableRow();
+				Controls.Add(bottomRow);
 
-				AddBotRight(row2, RadToolbarOrientation.Vertical);
+				AddBotRight(bottomRow, RadToolbarOrientation.Vertical);
 			}
 			// Throws if two toggled buttons share a group. This runs every time the child controls
 			// are built.
@@ -1735,7 +1735,7 @@ namespace Telerik.WebControls
 
 			IEnumerator newIter = collection.GetEnumerator();
 
-			RadToolbarItemCollection _newToolbarItems = new RadToolbarItemCollection(this);
+			RadToolbarItemCollection newToolbarItems = new RadToolbarItemCollection(this);
 
 			int i = 0;
 			while (newIter.MoveNext())
@@ -1748,24 +1748,24 @@ namespace Telerik.WebControls
 					// current collection.
 					newItem = (RadToolbarItem)templateButtons[i++];
 				}
-				_newToolbarItems.Add(newItem);
+				newToolbarItems.Add(newItem);
 			}
 			// The whole collection is swapped. References to the previous collection no longer
 			// reach this toolbar's items.
-			_toolbarItems = _newToolbarItems;
+			_toolbarItems = newToolbarItems;
 		}
 		#endregion
 
 		#region Process Client Buttons Data
-		private bool ProcessPostData(string _stateData)
+		private bool ProcessPostData(string stateData)
 		{
 			bool updatedTool = false;
 
-			if (_stateData == null || _stateData.Length == 0)
+			if (stateData == null || stateData.Length == 0)
 				return updatedTool;
 		
 			// 1 - split the string
-			string[] ex = _stateData.Split('#');
+			string[] ex = stateData.Split('#');
 
 			if (Orientation != (RadToolbarOrientation) Enum.Parse(Orientation.GetType(), ex[0], true))
 			{
@@ -1818,7 +1818,7 @@ namespace Telerik.WebControls
 			}
 		}
 		#region Moving Items (Drag and Drop)
-		private void SyncrhonizeControls(RadToolbarItem newItem)
+		private void SynchronizeControls(RadToolbarItem newItem)
 		{
 			if (this.Orientation == RadToolbarOrientation.Horizontal)
 				SyncHorizontal(newItem);
@@ -1848,7 +1848,7 @@ namespace Telerik.WebControls
 		/// <returns></returns>
 		private int SyncPosition(RadToolbarItem newItem)
 		{
-			int _cmdIndex = 0;
+			int position = 0;
 			// Counts the items before newItem that have a cell: the horizontal row gives an
 			// invisible item none.
 			int cells = 0;
@@ -1861,9 +1861,9 @@ namespace Telerik.WebControls
 					// table always has its first row, so the item's index is shifted by one. For
 					// example, an item after two items with cells goes to cell 3.
 					if (DisplayEnds == true || Orientation == RadToolbarOrientation.Vertical)
-						_cmdIndex = cells + 1;
+						position = cells + 1;
 					else
-						_cmdIndex = cells;
+						position = cells;
 				}
 				if (this.Items[i].Parent != null)
 					cells++;
@@ -1871,7 +1871,7 @@ namespace Telerik.WebControls
 
 			// Returns 0 when the item is not in Items. If the same item appears twice, the last
 			// index wins.
-			return _cmdIndex;
+			return position;
 		}
 
 		private void InsertHorizontalAtPos(RadToolbarItem newItem, int position)

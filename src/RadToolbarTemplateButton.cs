@@ -44,9 +44,9 @@ namespace Telerik.WebControls
 		{			
 			if (ButtonTemplate!=null)
 			{
-				RadToolbarTemplateButtonContainer C1 = new RadToolbarTemplateButtonContainer();
-				ButtonTemplate.InstantiateIn(C1);
-				this.Controls.Add(C1);			
+				RadToolbarTemplateButtonContainer container = new RadToolbarTemplateButtonContainer();
+				ButtonTemplate.InstantiateIn(container);
+				this.Controls.Add(container);			
 			}
 		}
 		#endregion

@@ -100,10 +100,10 @@ namespace Telerik.WebControls
 			result=base.ProcessPostData(state);			
 			
 			// The state array must be long enough to reach the Toggled index, or this throws.
-			bool _toggledNew = (state[(int)Telerik.WebControls.SerializationFlags.Toggled] == "1");
-			if (this.Toggled != _toggledNew)
+			bool toggled = (state[(int)Telerik.WebControls.SerializationFlags.Toggled] == "1");
+			if (this.Toggled != toggled)
 			{
-				this.Toggled=_toggledNew;
+				this.Toggled=toggled;
 				result=true;
 			}
 			return result;
