@@ -114,7 +114,6 @@ namespace Telerik.WebControls
 		private string GenerateArray(ArrayType type)
 		{
 			StringBuilder sb = new StringBuilder();
-			sb.AppendFormat("");
 
 			switch (type)
 			{
@@ -146,13 +145,10 @@ namespace Telerik.WebControls
 			// Every entry ends with a comma, so the last one is trimmed. For two buttons "a","b"
 			// this gives 'a','b'. With no visible items the result is empty, producing new
 			// Array().
-			string str1 = sb.ToString();
+			string list = sb.ToString();
 
-			if (str1 != string.Empty)
-			{
-				string str2 = str1.Remove(str1.Length - 1, 1);
-				return str2;
-			}
+			if (list != string.Empty)
+				return list.Remove(list.Length - 1, 1);
 			return string.Empty;
 		}
 
@@ -1341,9 +1337,8 @@ namespace Telerik.WebControls
 
 		private void LoadDataSource()
 		{
-			IEnumerable dataSource = null;
 			// DataSource is not kept in view state, so it must be set again before every DataBind.
-			dataSource = ConvertToIEnumerable(DataSource, DataMember);
+			IEnumerable dataSource = ConvertToIEnumerable(DataSource, DataMember);
 
 			if (dataSource != null)
 			{
@@ -1802,10 +1797,8 @@ namespace Telerik.WebControls
 		{
 			Hashtable groups = new Hashtable();
 			
-			foreach (RadToolbarButton item in _toolbarItems.ToggleButtons)
+			foreach (RadToolbarToggleButton button in _toolbarItems.ToggleButtons)
 			{
-				RadToolbarToggleButton button = (RadToolbarToggleButton) item;
-
 				// Buttons with no group or not toggled are ignored. Only the second toggled button
 				// in a group triggers the exception.
 				if (button.ButtonGroup != string.Empty && button.Toggled == true)

@@ -457,7 +457,7 @@ namespace Telerik.WebControls
             else
             {
                 // Falls back to the toolbar-wide button size when the button sets none.
-                button_div.Style.Add("height", ((RadToolbar)(_parent)).ButtonHeight.ToString());
+                button_div.Style.Add("height", _parent.ButtonHeight.ToString());
             }
 
             if (Width != Unit.Empty)
@@ -466,7 +466,7 @@ namespace Telerik.WebControls
             }
             else
             {
-                button_div.Style.Add("width", ((RadToolbar)(_parent)).ButtonWidth.ToString());
+                button_div.Style.Add("width", _parent.ButtonWidth.ToString());
             }
 
             button_div.Style.Add("text-align", "center");
@@ -724,7 +724,7 @@ namespace Telerik.WebControls
 				object ob = controlProperties[attribute.Name];
 				if(ob is string)
 				{
-					controlProperties[attribute.Name] = Convert.ToString(attribute.Value);
+					controlProperties[attribute.Name] = attribute.Value;
 				}
 				else if(ob is int)
 				{

@@ -96,8 +96,7 @@ namespace Telerik.WebControls
 		/// </summary>
 		internal override bool ProcessPostData(string[] state)
 		{
-			bool result=false;
-			result=base.ProcessPostData(state);			
+			bool result=base.ProcessPostData(state);			
 			
 			// The state array must be long enough to reach the Toggled index, or this throws.
 			bool toggled = (state[(int)Telerik.WebControls.SerializationFlags.Toggled] == "1");
