@@ -1774,7 +1774,7 @@ namespace Telerik.WebControls
 				string[] buttonInfo = ex[count].Split(',');
 
 				// restore the main item
-				RadToolbarButton button = Items.GetButtonByCommandName(buttonInfo[0]);
+				RadToolbarButton button = Items.GetButtonByCommandName(buttonInfo[(int)SerializationFlags.CommandName]);
 					
  
 				if (button != null)

@@ -670,16 +670,16 @@ namespace Telerik.WebControls
 		internal override bool ProcessPostData(string[] state)
 		{
 			bool raisePostBackChange = false;
-			// state[1] and state[2] carry "1" for true, anything else for false; the array must
-			// hold at least three entries.
-			if (Enabled != (state[1] == "1"))
+			// The Enabled and Hidden entries carry "1" for true, anything else for false; the array
+			// must hold at least three entries.
+			if (Enabled != (state[(int)SerializationFlags.Enabled] == "1"))
 			{
-				Enabled = state[1] == "1";
+				Enabled = state[(int)SerializationFlags.Enabled] == "1";
 				raisePostBackChange = true;
 			}
-			if (Hidden != (state[2] == "1"))
+			if (Hidden != (state[(int)SerializationFlags.Hidden] == "1"))
 			{
-				Hidden = state[2] == "1";
+				Hidden = state[(int)SerializationFlags.Hidden] == "1";
 				raisePostBackChange = true;
 			}
 			return raisePostBackChange;
