@@ -20,10 +20,10 @@ namespace Telerik.WebControls
 		{
 			// "//" matches all descendants of radToolbar in document order, so nested elements are
 			// also read as items.
-			XmlNodeList nd = xmlDoc.SelectNodes("radToolbar//*");
+			XmlNodeList nodes = xmlDoc.SelectNodes("radToolbar//*");
 			
 			RadToolbarItem toolItem;
-			foreach(XmlElement child in nd)
+			foreach(XmlElement child in nodes)
 			{				
 				toolItem=null;
 				switch(child.Name)
